@@ -1,10 +1,12 @@
-// Stand-in for the safety controller, and the program's start: it loads Main, then runs one
-// cycle per line of standard input and prints Main's outputs after each.
+// Stand-in for the safety controller, and the program's start: it loads Main and runs one
+// cycle per line of standard input.
 using System;
 using System.Linq;
 using System.Reflection;
 
 Main main = Controller.Load();
+FieldInfo[] inputs = Controller.Fields(FieldType.Input, FieldType.SafeInput, FieldType.System);
+FieldInfo[] outputs = Controller.Fields(FieldType.Output, FieldType.SafeOutput);
 string line;
 while ((line = Console.ReadLine()) != null)
 {
@@ -12,16 +14,14 @@ while ((line = Console.ReadLine()) != null)
     foreach (string item in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
     {
         string[] pair = item.Split('=');
-        FieldInfo field = Controller.Fields(FieldType.Input, FieldType.SafeInput, FieldType.System)
-            .FirstOrDefault(input => pair.Length == 2 && input.Name == pair[0]);
+        FieldInfo field = inputs.FirstOrDefault(input => pair.Length == 2 && input.Name == pair[0]);
         if (field != null && int.TryParse(pair[1], out int value))
             Controller.Set(field, value);
         else
             Console.Error.WriteLine("skipped: " + item);
     }
     main.__Main();
-    Console.WriteLine(string.Join(" ", Controller.Fields(FieldType.Output, FieldType.SafeOutput)
-        .Select(field => field.Name + "=" + ((bool)field.GetValue(null) ? 1 : 0))));
+    Console.WriteLine(string.Join(" ", outputs.Select(field => field.Name + "=" + ((bool)field.GetValue(null) ? 1 : 0))));
 }
 
 public static class Controller
