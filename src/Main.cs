@@ -17,25 +17,23 @@ public class Main
         this.SF_Safety.S_EStopIn = Main.gbSInEStopPanel & Main.gbSInDoorLeft & Main.gbSInDoorRight & Main.gbSInRoofTop;
         this.SF_Safety.Reset = Main.gbSPLCOuResetSafety;
         this.SF_Safety.__SF_EmergencyStop_V1_00();
-        // Output and the field are written here, before the three release blocks below read
+        // The field and the output are written here, before the three release blocks below read
         // bS_SAFETY_OK. Moving this later would feed them the previous cycle's value.
-        bool Out = this.SF_Safety.S_EStopOut;
-        this.bS_SAFETY_OK = Out;
-        Main.gbSPLCInSafetyOk = Out;
+        this.bS_SAFETY_OK = this.SF_Safety.S_EStopOut;
+        Main.gbSPLCInSafetyOk = this.bS_SAFETY_OK;
         this.ReleaseDelayed_STO.bSInHwOk = Main.gbSInSM2Ok;
         this.ReleaseDelayed_STO.bSInSafeCtrl = this.bS_SAFETY_OK;
         this.ReleaseDelayed_STO.bInMachineOn = Main.gbSPLCOuMachineOn;
         this.ReleaseDelayed_STO.__ReleaseDelayed();
         Main.gbOuReleaseEnableTurntable = this.ReleaseDelayed_STO.bOuRelease;
-        bool Control = Main.gbSPLCOuRefeedSTO;
         this.SF_EDM_STO.Activate = Main.__CONST_BOOL_1;
         // The EDM block monitors the safe output of ReleaseDelayed_STO. The turntable safe output
         // is only the EDM result.
         this.SF_EDM_STO.S_OutControl = this.ReleaseDelayed_STO.bSOuSafeOut;
         // Both EDM channels take the same refeed signal, so the two feedback contacts always
         // agree.
-        this.SF_EDM_STO.S_EDM1 = Control;
-        this.SF_EDM_STO.S_EDM2 = Control;
+        this.SF_EDM_STO.S_EDM1 = Main.gbSPLCOuRefeedSTO;
+        this.SF_EDM_STO.S_EDM2 = Main.gbSPLCOuRefeedSTO;
         // The feedback must follow the control output within this monitoring time, or the EDM
         // block reports Error.
         this.SF_EDM_STO.MonitoringTime = Main.__CONST_TIME_250;
