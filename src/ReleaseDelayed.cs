@@ -8,11 +8,11 @@ namespace ReleaseDelayed
         /// </summary>
         public void __ReleaseDelayed()
         {
-            bool Out = this.bSInHwOk & this.bSInSafeCtrl & this.bInMachineOn;
-            if (Out && !this.bSOuSafeOut)
+            bool on = this.bSInHwOk & this.bSInSafeCtrl & this.bInMachineOn;
+            if (on && !this.bSOuSafeOut)
                 this.tSafeOutOn = Main.__timer;
-            this.bSOuSafeOut = Out;
-            this.bOuRelease = Out && Main.__timer - this.tSafeOutOn >= ReleaseDelayed.__CONST_TIME_500;
+            this.bSOuSafeOut = on;
+            this.bOuRelease = on && Main.__timer - this.tSafeOutOn >= ReleaseDelayed.__CONST_TIME_500;
         }
 
         public bool bSInHwOk;

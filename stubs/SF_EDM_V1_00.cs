@@ -21,22 +21,22 @@ namespace SF_EDM_V1_00
 
         public void __SF_EDM_V1_00()
         {
-            bool ResetEdge = this.Reset && !this.ResetBefore;
+            bool resetEdge = this.Reset && !this.ResetBefore;
             this.ResetBefore = this.Reset;
             if (!this.Activate)
                 this.S_EDM_Out = this.Error = this.Started = false;
             else if (this.Error)
                 // Cleared by a reset with the output off and both contacts closed.
-                this.Error = !(ResetEdge && !this.S_OutControl && this.S_EDM1 && this.S_EDM2);
+                this.Error = !(resetEdge && !this.S_OutControl && this.S_EDM1 && this.S_EDM2);
             else
             {
-                this.Started |= this.S_StartReset || ResetEdge;
-                bool Out = this.Started && this.S_OutControl;
-                if (Out != this.S_EDM_Out)
+                this.Started |= this.S_StartReset || resetEdge;
+                bool on = this.Started && this.S_OutControl;
+                if (on != this.S_EDM_Out)
                     this.Changed = Main.__timer;
                 // Once the monitoring time is up, the contacts must read the opposite of the output.
-                this.Error = (this.S_EDM1 == Out || this.S_EDM2 == Out) && Main.__timer - this.Changed > this.MonitoringTime;
-                this.S_EDM_Out = Out && !this.Error;
+                this.Error = (this.S_EDM1 == on || this.S_EDM2 == on) && Main.__timer - this.Changed > this.MonitoringTime;
+                this.S_EDM_Out = on && !this.Error;
                 if (this.Error)
                     this.Changed = Main.__timer;
             }
